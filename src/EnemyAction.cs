@@ -1,0 +1,297 @@
+using System;
+using System.Collections;
+using UnityScript.Lang;
+[System.Serializable]
+public partial class EnemyAction : UnityEngine.MonoBehaviour
+{
+    public float damagePerHit;
+    public float healthMax;
+    public float slainScore;
+    public UnityEngine.AudioClip[] deadSound;
+    public string animationIdleName;
+    public string animationRunName;
+    public string animationAttackName;
+    public string animationDeathName;
+    public string animationWinName;
+    private float movementSpeed;
+    private float moveSpeed;
+    private UnityEngine.Transform stayPoint;
+    private bool movePoint;
+    private PlayerStatus playerStatus;
+    private bool onDeath;
+    private bool onFighting;
+    private UnityScript.Lang.Array onFightObject;
+    public EnemyAction()
+    {
+        damagePerHit = 25;
+        healthMax = 1;
+        slainScore = 500;
+        animationIdleName = "1h_idle";
+        animationRunName = "run";
+        animationAttackName = "2h_attack2";
+        animationDeathName = "dead2";
+        animationWinName = "emote5";
+        onFightObject = new UnityScript.Lang.Array();
+    }
+    public virtual void  Start ()
+    {
+        playerStatus = ((PlayerStatus) (UnityEngine.GameObject.Find("Player Status").GetComponent(typeof(PlayerStatus))));
+        EnemyInitialize eInit = ((EnemyInitialize) (UnityEngine.GameObject.Find("Enemy Initialize").GetComponent(typeof(EnemyInitialize))));
+        movementSpeed = eInit.GetSpeed();
+    }
+    /// <summary>
+    /// Points the enemy at its first waypoint and starts it moving after delayMove seconds, with a
+    /// minimum of 2.
+    /// </summary>
+    public virtual void  FirstAttackAndSet (UnityEngine.Transform firstPoint, float delayMove)
+    {
+        if (! onDeath) 
+        {
+            stayPoint = firstPoint;
+        }
+        ((UnityEngine.Component) this).gameObject.transform.LookAt(new UnityEngine.Vector3(firstPoint.position.x, ((UnityEngine.Component) this).gameObject.transform.position.y, firstPoint.position.z));
+        StartCoroutine(PrepareAttack(firstPoint, delayMove));
+    }
+    public virtual System.Collections.IEnumerator  PrepareAttack (UnityEngine.Transform firstPoint, float delayMove)
+    {
+        yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds((float) 2);
+        // The first 2 seconds were already waited, so only the rest of delayMove is added; a
+        // shorter delay clamps to 0.
+        float waitTime = delayMove - 2;
+        if (! (waitTime >= 0)) 
+        {
+            waitTime = 0;
+        }
+        yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(waitTime);
+        if (! onDeath) 
+        {
+            StartCoroutine(StartAttack());
+        }
+    }
+    /// <summary>
+    /// Runs once per waypoint: damages the player at an end point, otherwise fights a human or
+    /// moves on. Each path ends by calling MoveToConnectionPoint, which starts this again.
+    /// </summary>
+    public virtual System.Collections.IEnumerator  StartAttack ()
+    {
+        PlayerStatus pStatus = ((PlayerStatus) (UnityEngine.GameObject.Find("Player Status").GetComponent(typeof(PlayerStatus))));
+        EnemyInitialize eInit = ((EnemyInitialize) (UnityEngine.GameObject.Find("Enemy Initialize").GetComponent(typeof(EnemyInitialize))));
+        CheckComplete checkComplete = ((CheckComplete) (UnityEngine.GameObject.Find("Check Complete").GetComponent(typeof(CheckComplete))));
+        int fightDif = ((int) UnityScript.Lang.UnityBuiltins.parseInt((int) stayPoint.parent.transform.gameObject.name[stayPoint.parent.transform.gameObject.name.Length - 1]) - 48);
+        // Waits for the iTween move started earlier to finish before checking the arrival point.
+        if (movePoint) 
+        {
+            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(moveSpeed);
+            movePoint = false;
+        }
+        WayPointStatus wayPointStatus = ((WayPointStatus) (stayPoint.gameObject.GetComponent(typeof(WayPointStatus))));
+        // Reaching an end point hurts the player, frees the point and removes the enemy, counting
+        // it as one enemy gone from play.
+        if (wayPointStatus.CheckEndPoint() && ! onDeath && ! (pStatus.GetPlayerHealth() <= 0)) 
+        {
+            pStatus.StartCoroutine(pStatus.TakeDamage(damagePerHit));
+            eInit.AddAvaliableList(stayPoint);
+            UnityEngine.Object.Destroy((UnityEngine.Object) ((UnityEngine.Component) this).gameObject);
+            GlobalStatus.enemy += 1;
+            GlobalStatus.enemySlain += 1;
+            GlobalStatus.enemyInPlay -= 1;
+        }
+        if (! (pStatus.GetPlayerHealth() <= 0) && ! onDeath && checkComplete.StopAndWait()) 
+        {
+            ((UnityEngine.Component) this).animation.Play(animationIdleName);
+            ((UnityEngine.Component) this).gameObject.transform.LookAt(UnityEngine.GameObject.Find("Main Camera").transform.position);
+            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(1.4f);
+        }
+        yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(0.1f);
+        if (! (pStatus.GetPlayerHealth() <= 0) && ! onDeath && ! onFighting) 
+        {
+            MoveToConnectionPoint();
+        }
+        else
+        {
+            if (! (pStatus.GetPlayerHealth() <= 0) && ! onDeath && onFighting && checkComplete.FightingScene() != 0) 
+            {
+                // Only the first queued human is fought; a dead or unreadable entry is dropped and
+                // the next move check comes later.
+                if (onFightObject.length != 0) 
+                {
+                    bool humanFound = true;
+                    UnityEngine.Transform humanObject = null;
+                    HumanAction humanAction = null;
+                    try
+                    {
+                        System.Object _onFightObject_1 = onFightObject[0];
+                        if (! (_onFightObject_1 is UnityEngine.Transform)) 
+                        {
+                            _onFightObject_1 = Boo.Lang.Runtime.RuntimeServices.Coerce(_onFightObject_1, typeof(UnityEngine.Transform));
+                        }
+                        humanObject = ((UnityEngine.Transform) _onFightObject_1);
+                        humanAction = ((HumanAction) (humanObject.gameObject.GetComponent(typeof(HumanAction))));
+                    }
+                    catch (System.Exception)
+                    {
+                        humanFound = false;
+                    }
+                    if (humanFound) 
+                    {
+                        System.Object _onFightObject_2 = onFightObject[0];
+                        if (! (_onFightObject_2 is UnityEngine.Transform)) 
+                        {
+                            _onFightObject_2 = Boo.Lang.Runtime.RuntimeServices.Coerce(_onFightObject_2, typeof(UnityEngine.Transform));
+                        }
+                        humanObject = ((UnityEngine.Transform) _onFightObject_2);
+                        ((UnityEngine.Component) this).gameObject.transform.LookAt(new UnityEngine.Vector3(humanObject.position.x, ((UnityEngine.Component) this).gameObject.transform.position.y, humanObject.position.z));
+                        if (! humanAction.GetOnDeath()) 
+                        {
+                            ((UnityEngine.Component) this).animation.Play(animationAttackName);
+                            movePoint = false;
+                            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds((float) 1);
+                            if (! onDeath) 
+                            {
+                                ((UnityEngine.Component) this).animation.Play(animationIdleName);
+                                yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds((float) 1);
+                            }
+                            MoveToConnectionPoint();
+                        }
+                        else
+                        {
+                            onFightObject.RemoveAt(0);
+                            MoveToConnectionPoint();
+                        }
+                    }
+                    else
+                    {
+                        onFightObject.RemoveAt(0);
+                        MoveToConnectionPoint();
+                    }
+                }
+                else
+                {
+                    // No human is left, so the enemy returns to its stayPoint before going on.
+                    if (! onDeath) 
+                    {
+                        ((UnityEngine.Component) this).animation.Play(animationIdleName);
+                        yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds((float) 1);
+                    }
+                    onFighting = false;
+                    if (! onDeath) 
+                    {
+                        // Travel time is (|dz| + |dx| / 2.5) / speed; for dz 5, dx 5 and speed 2
+                        // that is (5 + 2) / 2 = 3.5 seconds.
+                        moveSpeed = (UnityEngine.Mathf.Abs((float) (((UnityEngine.Component) this).gameObject.transform.position.z - stayPoint.position.z)) + UnityEngine.Mathf.Abs((float) (((UnityEngine.Component) this).gameObject.transform.position.x - stayPoint.position.x)) / 2.5f) * (1 / movementSpeed);
+                        iTween.MoveTo(((UnityEngine.GameObject) ((UnityEngine.Component) this).gameObject), iTween.Hash("position", stayPoint.position, "time", ((float) moveSpeed), "easetype", "linear"));
+                        ((UnityEngine.Component) this).gameObject.transform.LookAt(new UnityEngine.Vector3(stayPoint.position.x, ((UnityEngine.Component) this).gameObject.transform.position.y, stayPoint.position.z));
+                        ((UnityEngine.Component) this).animation.Play(animationRunName);
+                    }
+                    yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(moveSpeed);
+                    MoveToConnectionPoint();
+                }
+            }
+        }
+        // Plays the win emote once the player is dead.
+        if (! (pStatus.GetPlayerHealth() > 0) && ! onDeath) 
+        {
+            ((UnityEngine.Component) this).animation.Play(animationWinName);
+            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(0.1f);
+        }
+    }
+    /// <summary>
+    /// healthMax counts remaining hits; at zero the fight queue is emptied and the death routine
+    /// starts.
+    /// </summary>
+    public virtual void  HitTarget (UnityEngine.GameObject hitZone)
+    {
+        healthMax -= 1;
+        if (! (healthMax > 0)) 
+        {
+            onFightObject.Clear();
+            StartCoroutine(Death());
+        }
+    }
+    /// <summary>
+    /// Picks a random connected waypoint that no other enemy holds, moves there, and swaps which
+    /// point is marked taken.
+    /// </summary>
+    public virtual void  MoveToConnectionPoint ()
+    {
+        WayPointStatus wayPointStatus = ((WayPointStatus) (stayPoint.gameObject.GetComponent(typeof(WayPointStatus))));
+        EnemyInitialize eInit = ((EnemyInitialize) (UnityEngine.GameObject.Find("Enemy Initialize").GetComponent(typeof(EnemyInitialize))));
+        UnityEngine.Transform[] connectPoints = null;
+        UnityScript.Lang.Array avaliablePoints = new UnityScript.Lang.Array();
+        UnityScript.Lang.Array takenPoints = new UnityScript.Lang.Array();
+        connectPoints = wayPointStatus.GetConnectionWayPoint();
+        avaliablePoints.Clear();
+        takenPoints.Clear();
+        takenPoints = eInit.GetUnavaliablePoint();
+        for (int i = 0; i < connectPoints.Length; i++) 
+        {
+            avaliablePoints.Add(((UnityEngine.Transform) connectPoints[i]));
+        }
+        // Removes points held by other enemies so two enemies do not head for the same point.
+        for (int i = 0; i < takenPoints.length; i++) 
+        {
+            avaliablePoints.Remove(takenPoints[i]);
+        }
+        if (avaliablePoints.length > 0 && ! onDeath && ! onFighting) 
+        {
+            int guardPoint = ((int) UnityEngine.Random.Range(0, (int) avaliablePoints.length));
+            System.Object _avaliablePoints_1 = avaliablePoints[guardPoint];
+            if (! (_avaliablePoints_1 is UnityEngine.Transform)) 
+            {
+                _avaliablePoints_1 = Boo.Lang.Runtime.RuntimeServices.Coerce(_avaliablePoints_1, typeof(UnityEngine.Transform));
+            }
+            UnityEngine.Transform nextPoint = ((UnityEngine.Transform) _avaliablePoints_1);
+            int fightDif = ((int) UnityScript.Lang.UnityBuiltins.parseInt((int) nextPoint.parent.transform.gameObject.name[nextPoint.parent.transform.gameObject.name.Length - 1]) - 48);
+            // Same travel time formula as the return to stayPoint: z distance plus x distance over
+            // 2.5, divided by movement speed.
+            moveSpeed = (UnityEngine.Mathf.Abs((float) (stayPoint.position.z - nextPoint.position.z)) + UnityEngine.Mathf.Abs((float) (stayPoint.position.x - nextPoint.position.x)) / 2.5f) * (1 / movementSpeed);
+            iTween.MoveTo(((UnityEngine.GameObject) ((UnityEngine.Component) this).gameObject), iTween.Hash("position", ((UnityEngine.Transform) nextPoint), "time", ((float) moveSpeed), "easetype", "linear"));
+            ((UnityEngine.Component) this).animation.Play(animationRunName);
+            ((UnityEngine.Component) this).gameObject.transform.LookAt(new UnityEngine.Vector3(nextPoint.position.x, ((UnityEngine.Component) this).gameObject.transform.position.y, nextPoint.position.z));
+            // The old point is released and the new one claimed before stayPoint changes, so the
+            // enemy always holds exactly one point.
+            eInit.AddAvaliableList(stayPoint);
+            eInit.AddUnavaliableList(nextPoint);
+            stayPoint = nextPoint;
+            movePoint = true;
+        }
+        else
+        {
+            // With no free point the enemy idles in place and tries again from StartAttack.
+            if (avaliablePoints.length == 0 && ! onDeath) 
+            {
+                ((UnityEngine.Component) this).animation.Play(animationIdleName);
+            }
+        }
+        StartCoroutine(StartAttack());
+    }
+    public virtual bool  GetOnDeath ()
+    {
+        return onDeath;
+    }
+    public virtual void  Update ()
+    {
+    }
+    /// <summary>
+    /// Called on contact with a human; queues it, stops the current move by tweening to the present
+    /// position, and faces the first queued human.
+    /// </summary>
+    public virtual void  FightTheHuman (UnityEngine.Transform humanObject)
+    {
+        onFightObject.Add(((UnityEngine.Transform) humanObject));
+        UnityEngine.Transform humanAction = null;
+        System.Object _onFightObject_0 = onFightObject[0];
+        if (! (_onFightObject_0 is UnityEngine.Transform)) 
+        {
+            _onFightObject_0 = Boo.Lang.Runtime.RuntimeServices.Coerce(_onFightObject_0, typeof(UnityEngine.Transform));
+        }
+        humanAction = ((UnityEngine.Transform) _onFightObject_0);
+        iTween.MoveTo(((UnityEngine.GameObject) ((UnityEngine.Component) this).gameObject), iTween.Hash("position", ((UnityEngine.Component) this).gameObject.transform.position, "time", 0.1f));
+        ((UnityEngine.Component) this).gameObject.transform.LookAt(new UnityEngine.Vector3(humanAction.position.x, ((UnityEngine.Component) this).gameObject.transform.position.y, humanAction.position.z));
+        ((UnityEngine.Component) this).animation.Play(animationIdleName);
+        // Clearing movePoint keeps StartAttack from waiting out a move that has just been
+        // cancelled.
+        movePoint = false;
+        onFighting = true;
+    }
+}
