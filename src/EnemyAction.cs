@@ -209,6 +209,36 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
         }
     }
     /// <summary>
+    /// Counts the kill, frees the waypoint and stops the move; while the player lives the death
+    /// animation plays and the enemy is removed, otherwise it stays and plays the win emote.
+    /// </summary>
+    public virtual System.Collections.IEnumerator  Death ()
+    {
+        EnemyInitialize eInit = ((EnemyInitialize) (UnityEngine.GameObject.Find("Enemy Initialize").GetComponent(typeof(EnemyInitialize))));
+        Score scorePoint = ((Score) (UnityEngine.GameObject.Find("Score").GetComponent(typeof(Score))));
+        SlainCount slainCount = ((SlainCount) (UnityEngine.GameObject.Find("Slain Count").GetComponent(typeof(SlainCount))));
+        onDeath = true;
+        scorePoint.AddScore((int) slainScore);
+        slainCount.AddSlain((float) 1);
+        eInit.AddAvaliableList(stayPoint);
+        iTween.MoveTo(((UnityEngine.GameObject) ((UnityEngine.Component) this).gameObject), iTween.Hash("position", ((UnityEngine.Component) this).gameObject.transform.position, "time", 0.1f));
+        ((UnityEngine.Component) this).audio.PlayOneShot(deadSound[UnityEngine.Random.Range(0, deadSound.Length)]);
+        yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(0.05f);
+        if (! (playerStatus.GetPlayerHealth() <= 0)) 
+        {
+            ((UnityEngine.Component) this).animation.Play(animationDeathName);
+            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds((float) 1);
+            GlobalStatus.enemy += 1;
+            GlobalStatus.enemyInPlay -= 1;
+            UnityEngine.Object.Destroy((UnityEngine.Object) ((UnityEngine.Component) this).gameObject);
+        }
+        else
+        {
+            ((UnityEngine.Component) this).animation.Play(animationWinName);
+            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(0.1f);
+        }
+    }
+    /// <summary>
     /// Picks a random connected waypoint that no other enemy holds, moves there, and swaps which
     /// point is marked taken.
     /// </summary>

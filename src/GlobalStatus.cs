@@ -17,6 +17,7 @@ public class GlobalStatus : MonoBehaviour
 	public static int enemySlain;
 	public static int levelRescue;
 	public static int humanRescue;
+	public static int humanKill;
 	public static int enemyInPlay;
 	public static int humanInPlay;
 	public static string currentScene;

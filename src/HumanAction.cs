@@ -214,7 +214,7 @@ public class HumanAction : MonoBehaviour
 		// Set before any yield so running coroutines see the death on their next check.
 		onDeath = true;
 		scorePoint.AddScore((int)slainScore);
-		slain.SetSlainCount(1);
+		slain.AddSlain(1);
 		// Frees the waypoint this human held so others can move onto it.
 		pointList.AddAvaliableList(stayPoint);
 		iTween.MoveTo(gameObject,iTween.Hash("position",gameObject.transform.position + new Vector3(0,0,0), "time", 0.1f));
