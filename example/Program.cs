@@ -22,23 +22,26 @@ public static class Program
 	public static void Run(string line)
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		Action touches = null;
 		try
 		{
 			if (w.Length == 0) return;
 			switch (w[0] + "/" + w.Length)
 			{
 				case "tap/3": case "tap/4":
-					FingerGestures.RaiseFingerUp(0, new Vector2(Number(w[1]), Number(w[2])), w.Length > 3 ? Number(w[3]) : 0.1f);
+					Vector2 finger = new Vector2(Number(w[1]), Number(w[2]));
+					float held = w.Length > 3 ? Number(w[3]) : 0.1f;
+					touches = () => FingerGestures.RaiseFingerUp(0, finger, held);
 					break;
 				case "drag/3":
 					Input.touchCount = 1;
 					Vector2 delta = new Vector2(Number(w[1]), Number(w[2]));
-					FingerGestures.RaiseDragMove(new Vector2(Screen.width / 2f + delta.x, Screen.height / 2f + delta.y), delta);
+					touches = () => FingerGestures.RaiseDragMove(new Vector2(Screen.width / 2f + delta.x, Screen.height / 2f + delta.y), delta);
 					break;
 				case "pinch/2":
 					Input.touchCount = 2;
 					float spread = Number(w[1]);
-					FingerGestures.RaisePinchMove(new Vector2(300 - spread / 2, 240), new Vector2(500 + spread / 2, 240), spread);
+					touches = () => FingerGestures.RaisePinchMove(new Vector2(300 - spread / 2, 240), new Vector2(500 + spread / 2, 240), spread);
 					break;
 				case "scroll/2": EngineHost.Scroll(Number(w[1])); break;
 				case "key/2": EngineHost.KeyUp(w[1]); break;
@@ -58,7 +61,7 @@ public static class Program
 					EngineHost.Load(string.Join(" ", w.Skip(1)));
 					return;
 			}
-			EngineHost.Frame(FrameTime);
+			EngineHost.Frame(FrameTime, touches);
 			Input.touchCount = 0;
 		}
 		catch (FormatException)
@@ -88,7 +91,7 @@ public static class Program
 			Animation animation = go.animation;
 			if (animation != null && animation.playing != null) parts += " playing " + animation.playing;
 			Renderer renderer = go.renderer;
-			if (renderer != null) parts += (renderer.enabled ? " shown" : " hidden") + (renderer.material.mainTexture != null ? " texture " + renderer.material.mainTexture.name : "");
+			if (renderer != null) parts += (renderer.enabled ? " shown" : " hidden") + " alpha " + F(renderer.material.color.a) + (renderer.material.mainTexture != null ? " texture " + renderer.material.mainTexture.name : "");
 			AudioSource audio = go.audio;
 			if (audio != null && audio.played.Count > 0) parts += " sound " + audio.played.Last().name;
 			if (camera != null && go.GetComponent<Collider>() != null && go.transform.parent == null)

@@ -28,6 +28,12 @@ public abstract class GameTest
 
 	protected static GameObject[] Named(string prefix) { return EngineHost.Objects.Where(o => o.name.StartsWith(prefix)).ToArray(); }
 
+	protected static GameObject[] Goblins() { return Named("Enemy :"); }
+
+	protected static GameObject[] Villagers() { return Named("Human :"); }
+
+	protected static T Script<T>(GameObject go) where T : Component { return (T)go.GetComponent(typeof(T)); }
+
 	// Waits up to the given time for a condition, a frame at a time.
 	protected static void Until(System.Func<bool> condition, float seconds = 30)
 	{

@@ -66,7 +66,9 @@ namespace UnityEngine
 		public static void Click(float x, float y) { GUI.click = new Vector2(x, y); }
 		public static void Leave() { Broadcast("OnApplicationPause", true); }
 
-		public static void Frame(float dt)
+		// Runs one frame; the touch input, if any, is delivered after the scripts' Update, as the
+		// gesture plug-in's own update would.
+		public static void Frame(float dt, Action touches = null)
 		{
 			frame++;
 			Time.deltaTime = dt * Time.timeScale;
@@ -79,6 +81,7 @@ namespace UnityEngine
 			foreach (Rigidbody r in live.SelectMany(g => g.components).OfType<Rigidbody>().ToList()) r.Step(Time.deltaTime);
 			Triggers();
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) if (!b.destroyed) Send(b, "Update");
+			if (touches != null) touches();
 			foreach (Coroutine co in coroutines.ToList()) if (coroutines.Contains(co) && co.frame < frame && Time.time >= co.resumeAt) Step(co);
 			GUI.color = Color.white;
 			GUI.drawn.Clear();
