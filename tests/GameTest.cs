@@ -52,5 +52,7 @@ public abstract class GameTest
 		Run(Format("drag {0} {1}", p.x - inset.x - inset.width / 2, p.y - inset.y - inset.height / 2), "tap 10 10");
 	}
 
+	protected static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 0.001f, expected + " != " + actual); }
+
 	protected static string Format(string format, params object[] args) { return string.Format(System.Globalization.CultureInfo.InvariantCulture, format, args); }
 }

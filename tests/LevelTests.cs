@@ -170,6 +170,7 @@ public class LevelTests : GameTest
 		Assert.Equal(rescued + 2 - GlobalStatus.human, GlobalStatus.levelRescue);
 		Run("wait 2.1");
 		Assert.Equal("Level 1", Application.loadedLevelName);
+		Assert.Equal(0, Gui("Level Complete").color.a);
 		Assert.True(Gui("Huge-Wave").color.a > 0);
 		Run("wait 4");
 		Assert.Equal("huge wave", Find("Huge-Wave").audio.played.Single().name);
