@@ -257,8 +257,7 @@ public static class Scenes
 		GameObject resume = Button("Pause Resume", 0, 0);
 		resume.AddComponent<PauseMenu>().positionX = 0.55f;
 		resume.AddComponent<ResumeGame>().soundEffect = Clip("click");
-		FadeTexture damage = Gui(Obj("Fade Texture"), 0, 0, 0).AddComponent<FadeTexture>();
-		damage.fadeTo = 0;
+		Gui(Obj("Fade Texture"), 0, 0, 0).AddComponent<FadeTexture>();
 		FadeTexture fadeOut = Gui(Obj("FadeOut"), 0, 0, 0).AddComponent<FadeTexture>();
 		fadeOut.fadeFrom = 0;
 		fadeOut.fadeTo = 1;

@@ -44,6 +44,18 @@ public abstract class GameTest
 		}
 	}
 
+	// Waits until a goblin stands idle at a waypoint, then gives the first goblin.
+	protected static GameObject IdleGoblin()
+	{
+		Until(() => Goblins().Any(g => g.animation.playing == "1h_idle"));
+		return Goblins()[0];
+	}
+
+	protected static GameObject NearestGoblin(GameObject villager)
+	{
+		return Goblins().OrderBy(g => (g.transform.position - villager.transform.position).magnitude).First();
+	}
+
 	// Drags the crosshair over a character and taps to fire.
 	protected static void Shoot(GameObject target)
 	{

@@ -8,8 +8,7 @@ public class LevelTests : GameTest
 	public void ShotGoblinDiesCountsAndIsRemovedAfterItsDeathAnimation()
 	{
 		Run("scene Level 1");
-		Until(() => Goblins().Any(g => g.animation.playing == "1h_idle"));
-		GameObject goblin = Goblins().First();
+		GameObject goblin = IdleGoblin();
 		Shoot(goblin);
 		Assert.Equal(500, GlobalStatus.score);
 		Assert.Equal("Slain : 1", Text("Slain Count"));
@@ -55,7 +54,7 @@ public class LevelTests : GameTest
 		Until(() => Villagers().Length == 1, 0.5f);
 		GameObject villager = Villagers()[0];
 		Until(() => villager.animation.playing == "2h_attack2");
-		Shoot(Goblins().OrderBy(g => (g.transform.position - villager.transform.position).magnitude).First());
+		Shoot(NearestGoblin(villager));
 		Until(() => villager == null);
 		Assert.Equal(600, GlobalStatus.score);
 		Assert.Equal(1, GlobalStatus.humanRescue);
@@ -68,7 +67,7 @@ public class LevelTests : GameTest
 		Run("scene Level 1");
 		Until(() => Villagers().Length == 1 && Villagers()[0].animation.playing == "2h_attack2");
 		GameObject villager = Villagers()[0];
-		GameObject goblin = Goblins().OrderBy(g => (g.transform.position - villager.transform.position).magnitude).First();
+		GameObject goblin = NearestGoblin(villager);
 		Vector3 place = goblin.transform.position;
 		Run("wait 2");
 		Assert.Equal(place, goblin.transform.position);

@@ -8,8 +8,7 @@ public class RuleTests : GameTest
 	public void HealthMaxCountsTheHitsAGoblinTakes()
 	{
 		Run("scene Level 1");
-		Until(() => Goblins().Any(g => g.animation.playing == "1h_idle"));
-		GameObject goblin = Goblins()[0];
+		GameObject goblin = IdleGoblin();
 		Script<EnemyAction>(goblin).healthMax = 2;
 		Shoot(goblin);
 		Assert.False(Script<EnemyAction>(goblin).GetOnDeath());
