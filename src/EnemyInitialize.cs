@@ -114,11 +114,11 @@ public class EnemyInitialize : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator InitialEnemy(int enemyIndex, int numberOfEnemy, float delayPawn)
 	{
+		float num2 = 0;
 		for (int i = 0; i < numberOfEnemy; i++)
 		{
 			int num = UnityEngine.Random.Range(0, pawnPoint.Length);
 			SlainCount slainCount = (SlainCount)GameObject.Find("Slain Count").GetComponent(typeof(SlainCount));
-			float num2 = 0;
 			Transform transform = null;
 			Transform transform2 = null;
 			Transform transform3 = null;

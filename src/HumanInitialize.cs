@@ -85,9 +85,9 @@ public class HumanInitialize : MonoBehaviour {
 	/// shadows the level total field.
 	/// </summary>
 	public virtual IEnumerator InitialHuman(int humanIndex, int numberOfHuman, float delayPawn, int pawnMax) {
+		float humanX = 0f;
 		for (int i = 0; i < numberOfHuman; i = checked(i+1)) {
 			int num = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((Array)pawnPoint));
-			float humanX = 0f;
 			Transform pawnTransform = null;
 			Transform humanPawn = null;
 			Transform selectedSource = null;
@@ -135,7 +135,8 @@ public class HumanInitialize : MonoBehaviour {
 			}
 			if (avaliableFirstPoint.length <= 0) {
 				ResetFirstPoint();
-				// humanX is 0 on this path, so the wait equals delayPawn.
+				// Waits the last pawn's travel time less the delay already waited, so the refilled
+				// points are not reused straight away.
 				yield return new WaitForSeconds((float)Mathf.Abs(humanX - delayPawn));
 				checked {--i;}
 				continue;

@@ -29,6 +29,7 @@ public class PlayerInputControl : MonoBehaviour
 	private PlayerStatus playerHealth;
 	private PauseGame pauseGame;
 	private bool canFire = true;
+	private int fireBlocks;
 	private Vector2 leftFingerPosition;
 	private Vector2 rightFingerPosition;
 	private Vector3 originCameraPosition;
@@ -188,8 +189,8 @@ public class PlayerInputControl : MonoBehaviour
 					screenPosition = cameraObject.WorldToScreenPoint(worldPosition);
 					// Keeps the restored crosshair on screen; the y axis follows the same rule on
 					// the next line.
-					if (!(screenPosition.x >= 0)) screenPosition.x = 0 + crossHairPixelInset.width / 2; else if (!(screenPosition.x <= Screen.width - crossHairPixelInset.width)) screenPosition.x = Screen.width - crossHairPixelInset.width / 2;
-					if (!(screenPosition.y >= 0)) screenPosition.y = 0 + crossHairPixelInset.height / 2; else if (!(screenPosition.y <= Screen.height - crossHairPixelInset.height)) screenPosition.y = Screen.height - crossHairPixelInset.height / 2;
+					if (!(screenPosition.x >= crossHairPixelInset.width / 2)) screenPosition.x = 0 + crossHairPixelInset.width / 2; else if (!(screenPosition.x <= Screen.width - crossHairPixelInset.width)) screenPosition.x = Screen.width - crossHairPixelInset.width / 2;
+					if (!(screenPosition.y >= crossHairPixelInset.height / 2)) screenPosition.y = 0 + crossHairPixelInset.height / 2; else if (!(screenPosition.y <= Screen.height - crossHairPixelInset.height)) screenPosition.y = Screen.height - crossHairPixelInset.height / 2;
 					GameObject.Find("Normal Cross Hair").guiTexture.pixelInset = new Rect(screenPosition.x - crossHairPixelInset.width / 2, screenPosition.y - crossHairPixelInset.height / 2, crossHairPixelInset.width, crossHairPixelInset.height);
 					crossHairPixelInset = GameObject.Find("Normal Cross Hair").guiTexture.pixelInset;
 				}
@@ -289,15 +290,17 @@ public class PlayerInputControl : MonoBehaviour
 
 	public IEnumerator DelayOnZoom()
 	{
+		fireBlocks++;
 		yield return new WaitForSeconds(0.2f);
-		canFire = true;
+		canFire = --fireBlocks == 0;
 	}
 
 	public IEnumerator ShotDelay()
 	{
 		canFire = false;
+		fireBlocks++;
 		yield return new WaitForSeconds(shotDelay);
-		canFire = true;
+		canFire = --fireBlocks == 0;
 	}
 
 }
