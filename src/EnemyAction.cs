@@ -49,12 +49,12 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
         {
             stayPoint = firstPoint;
         }
-        ((UnityEngine.Component) this).gameObject.transform.LookAt(new UnityEngine.Vector3(firstPoint.position.x, ((UnityEngine.Component) this).gameObject.transform.position.y, firstPoint.position.z));
+        gameObject.transform.LookAt(new UnityEngine.Vector3(firstPoint.position.x, gameObject.transform.position.y, firstPoint.position.z));
         StartCoroutine(PrepareAttack(firstPoint, delayMove));
     }
     public virtual System.Collections.IEnumerator  PrepareAttack (UnityEngine.Transform firstPoint, float delayMove)
     {
-        yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds((float) 2);
+        yield return new UnityEngine.WaitForSeconds(2);
         // The first 2 seconds were already waited, so only the rest of delayMove is added; a
         // shorter delay clamps to 0.
         float waitTime = delayMove - 2;
@@ -62,7 +62,7 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
         {
             waitTime = 0;
         }
-        yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(waitTime);
+        yield return new UnityEngine.WaitForSeconds(waitTime);
         if (! onDeath) 
         {
             StartCoroutine(StartAttack());
@@ -77,11 +77,11 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
         PlayerStatus pStatus = ((PlayerStatus) (UnityEngine.GameObject.Find("Player Status").GetComponent(typeof(PlayerStatus))));
         EnemyInitialize eInit = ((EnemyInitialize) (UnityEngine.GameObject.Find("Enemy Initialize").GetComponent(typeof(EnemyInitialize))));
         CheckComplete checkComplete = ((CheckComplete) (UnityEngine.GameObject.Find("Check Complete").GetComponent(typeof(CheckComplete))));
-        int fightDif = ((int) UnityScript.Lang.UnityBuiltins.parseInt((int) stayPoint.parent.transform.gameObject.name[stayPoint.parent.transform.gameObject.name.Length - 1]) - 48);
+        int fightDif = UnityScript.Lang.UnityBuiltins.parseInt((int) stayPoint.parent.transform.gameObject.name[stayPoint.parent.transform.gameObject.name.Length - 1]) - 48;
         // Waits for the iTween move started earlier to finish before checking the arrival point.
         if (movePoint) 
         {
-            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(moveSpeed);
+            yield return new UnityEngine.WaitForSeconds(moveSpeed);
             movePoint = false;
         }
         WayPointStatus wayPointStatus = ((WayPointStatus) (stayPoint.gameObject.GetComponent(typeof(WayPointStatus))));
@@ -91,18 +91,18 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
         {
             pStatus.StartCoroutine(pStatus.TakeDamage(damagePerHit));
             eInit.AddAvaliableList(stayPoint);
-            UnityEngine.Object.Destroy((UnityEngine.Object) ((UnityEngine.Component) this).gameObject);
+            UnityEngine.Object.Destroy(gameObject);
             GlobalStatus.enemy += 1;
             GlobalStatus.enemySlain += 1;
             GlobalStatus.enemyInPlay -= 1;
         }
         if (! (pStatus.GetPlayerHealth() <= 0) && ! onDeath && checkComplete.StopAndWait()) 
         {
-            ((UnityEngine.Component) this).animation.Play(animationIdleName);
-            ((UnityEngine.Component) this).gameObject.transform.LookAt(UnityEngine.GameObject.Find("Main Camera").transform.position);
-            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(1.4f);
+            animation.Play(animationIdleName);
+            gameObject.transform.LookAt(UnityEngine.GameObject.Find("Main Camera").transform.position);
+            yield return new UnityEngine.WaitForSeconds(1.4f);
         }
-        yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(0.1f);
+        yield return new UnityEngine.WaitForSeconds(0.1f);
         if (! (pStatus.GetPlayerHealth() <= 0) && ! onDeath && ! onFighting) 
         {
             MoveToConnectionPoint();
@@ -120,12 +120,7 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
                     HumanAction humanAction = null;
                     try
                     {
-                        System.Object _onFightObject_1 = onFightObject[0];
-                        if (! (_onFightObject_1 is UnityEngine.Transform)) 
-                        {
-                            _onFightObject_1 = Boo.Lang.Runtime.RuntimeServices.Coerce(_onFightObject_1, typeof(UnityEngine.Transform));
-                        }
-                        humanObject = ((UnityEngine.Transform) _onFightObject_1);
+                        humanObject = (UnityEngine.Transform) onFightObject[0];
                         humanAction = ((HumanAction) (humanObject.gameObject.GetComponent(typeof(HumanAction))));
                     }
                     catch (System.Exception)
@@ -134,22 +129,17 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
                     }
                     if (humanFound) 
                     {
-                        System.Object _onFightObject_2 = onFightObject[0];
-                        if (! (_onFightObject_2 is UnityEngine.Transform)) 
-                        {
-                            _onFightObject_2 = Boo.Lang.Runtime.RuntimeServices.Coerce(_onFightObject_2, typeof(UnityEngine.Transform));
-                        }
-                        humanObject = ((UnityEngine.Transform) _onFightObject_2);
-                        ((UnityEngine.Component) this).gameObject.transform.LookAt(new UnityEngine.Vector3(humanObject.position.x, ((UnityEngine.Component) this).gameObject.transform.position.y, humanObject.position.z));
+                        humanObject = (UnityEngine.Transform) onFightObject[0];
+                        gameObject.transform.LookAt(new UnityEngine.Vector3(humanObject.position.x, gameObject.transform.position.y, humanObject.position.z));
                         if (! humanAction.GetOnDeath()) 
                         {
-                            ((UnityEngine.Component) this).animation.Play(animationAttackName);
+                            animation.Play(animationAttackName);
                             movePoint = false;
-                            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds((float) 1);
+                            yield return new UnityEngine.WaitForSeconds(1);
                             if (! onDeath) 
                             {
-                                ((UnityEngine.Component) this).animation.Play(animationIdleName);
-                                yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds((float) 1);
+                                animation.Play(animationIdleName);
+                                yield return new UnityEngine.WaitForSeconds(1);
                             }
                             MoveToConnectionPoint();
                         }
@@ -170,20 +160,20 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
                     // No human is left, so the enemy returns to its stayPoint before going on.
                     if (! onDeath) 
                     {
-                        ((UnityEngine.Component) this).animation.Play(animationIdleName);
-                        yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds((float) 1);
+                        animation.Play(animationIdleName);
+                        yield return new UnityEngine.WaitForSeconds(1);
                     }
                     onFighting = false;
                     if (! onDeath) 
                     {
                         // Travel time is (|dz| + |dx| / 2.5) / speed; for dz 5, dx 5 and speed 2
                         // that is (5 + 2) / 2 = 3.5 seconds.
-                        moveSpeed = (UnityEngine.Mathf.Abs((float) (((UnityEngine.Component) this).gameObject.transform.position.z - stayPoint.position.z)) + UnityEngine.Mathf.Abs((float) (((UnityEngine.Component) this).gameObject.transform.position.x - stayPoint.position.x)) / 2.5f) * (1 / movementSpeed);
-                        iTween.MoveTo(((UnityEngine.GameObject) ((UnityEngine.Component) this).gameObject), iTween.Hash("position", stayPoint.position, "time", ((float) moveSpeed), "easetype", "linear"));
-                        ((UnityEngine.Component) this).gameObject.transform.LookAt(new UnityEngine.Vector3(stayPoint.position.x, ((UnityEngine.Component) this).gameObject.transform.position.y, stayPoint.position.z));
-                        ((UnityEngine.Component) this).animation.Play(animationRunName);
+                        moveSpeed = (UnityEngine.Mathf.Abs(gameObject.transform.position.z - stayPoint.position.z) + UnityEngine.Mathf.Abs(gameObject.transform.position.x - stayPoint.position.x) / 2.5f) * (1 / movementSpeed);
+                        iTween.MoveTo(gameObject, iTween.Hash("position", stayPoint.position, "time", moveSpeed, "easetype", "linear"));
+                        gameObject.transform.LookAt(new UnityEngine.Vector3(stayPoint.position.x, gameObject.transform.position.y, stayPoint.position.z));
+                        animation.Play(animationRunName);
                     }
-                    yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(moveSpeed);
+                    yield return new UnityEngine.WaitForSeconds(moveSpeed);
                     MoveToConnectionPoint();
                 }
             }
@@ -191,8 +181,8 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
         // Plays the win emote once the player is dead.
         if (! (pStatus.GetPlayerHealth() > 0) && ! onDeath) 
         {
-            ((UnityEngine.Component) this).animation.Play(animationWinName);
-            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(0.1f);
+            animation.Play(animationWinName);
+            yield return new UnityEngine.WaitForSeconds(0.1f);
         }
     }
     /// <summary>
@@ -219,23 +209,23 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
         SlainCount slainCount = ((SlainCount) (UnityEngine.GameObject.Find("Slain Count").GetComponent(typeof(SlainCount))));
         onDeath = true;
         scorePoint.AddScore((int) slainScore);
-        slainCount.AddSlain((float) 1);
+        slainCount.AddSlain(1);
         eInit.AddAvaliableList(stayPoint);
-        iTween.MoveTo(((UnityEngine.GameObject) ((UnityEngine.Component) this).gameObject), iTween.Hash("position", ((UnityEngine.Component) this).gameObject.transform.position, "time", 0.1f));
-        ((UnityEngine.Component) this).audio.PlayOneShot(deadSound[UnityEngine.Random.Range(0, deadSound.Length)]);
-        yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(0.05f);
+        iTween.MoveTo(gameObject, iTween.Hash("position", gameObject.transform.position, "time", 0.1f));
+        audio.PlayOneShot(deadSound[UnityEngine.Random.Range(0, deadSound.Length)]);
+        yield return new UnityEngine.WaitForSeconds(0.05f);
         if (! (playerStatus.GetPlayerHealth() <= 0)) 
         {
-            ((UnityEngine.Component) this).animation.Play(animationDeathName);
-            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds((float) 1);
+            animation.Play(animationDeathName);
+            yield return new UnityEngine.WaitForSeconds(1);
             GlobalStatus.enemy += 1;
             GlobalStatus.enemyInPlay -= 1;
-            UnityEngine.Object.Destroy((UnityEngine.Object) ((UnityEngine.Component) this).gameObject);
+            UnityEngine.Object.Destroy(gameObject);
         }
         else
         {
-            ((UnityEngine.Component) this).animation.Play(animationWinName);
-            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(0.1f);
+            animation.Play(animationWinName);
+            yield return new UnityEngine.WaitForSeconds(0.1f);
         }
     }
     /// <summary>
@@ -255,7 +245,7 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
         takenPoints = eInit.GetUnavaliablePoint();
         for (int i = 0; i < connectPoints.Length; i++) 
         {
-            avaliablePoints.Add(((UnityEngine.Transform) connectPoints[i]));
+            avaliablePoints.Add(connectPoints[i]);
         }
         // Removes points held by other enemies so two enemies do not head for the same point.
         for (int i = 0; i < takenPoints.length; i++) 
@@ -264,20 +254,15 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
         }
         if (avaliablePoints.length > 0 && ! onDeath && ! onFighting) 
         {
-            int guardPoint = ((int) UnityEngine.Random.Range(0, (int) avaliablePoints.length));
-            System.Object _avaliablePoints_1 = avaliablePoints[guardPoint];
-            if (! (_avaliablePoints_1 is UnityEngine.Transform)) 
-            {
-                _avaliablePoints_1 = Boo.Lang.Runtime.RuntimeServices.Coerce(_avaliablePoints_1, typeof(UnityEngine.Transform));
-            }
-            UnityEngine.Transform nextPoint = ((UnityEngine.Transform) _avaliablePoints_1);
-            int fightDif = ((int) UnityScript.Lang.UnityBuiltins.parseInt((int) nextPoint.parent.transform.gameObject.name[nextPoint.parent.transform.gameObject.name.Length - 1]) - 48);
+            int randomPoint = UnityEngine.Random.Range(0, avaliablePoints.length);
+            UnityEngine.Transform nextPoint = (UnityEngine.Transform) avaliablePoints[randomPoint];
+            int fightDif = UnityScript.Lang.UnityBuiltins.parseInt((int) nextPoint.parent.transform.gameObject.name[nextPoint.parent.transform.gameObject.name.Length - 1]) - 48;
             // Same travel time formula as the return to stayPoint: z distance plus x distance over
             // 2.5, divided by movement speed.
-            moveSpeed = (UnityEngine.Mathf.Abs((float) (stayPoint.position.z - nextPoint.position.z)) + UnityEngine.Mathf.Abs((float) (stayPoint.position.x - nextPoint.position.x)) / 2.5f) * (1 / movementSpeed);
-            iTween.MoveTo(((UnityEngine.GameObject) ((UnityEngine.Component) this).gameObject), iTween.Hash("position", ((UnityEngine.Transform) nextPoint), "time", ((float) moveSpeed), "easetype", "linear"));
-            ((UnityEngine.Component) this).animation.Play(animationRunName);
-            ((UnityEngine.Component) this).gameObject.transform.LookAt(new UnityEngine.Vector3(nextPoint.position.x, ((UnityEngine.Component) this).gameObject.transform.position.y, nextPoint.position.z));
+            moveSpeed = (UnityEngine.Mathf.Abs(stayPoint.position.z - nextPoint.position.z) + UnityEngine.Mathf.Abs(stayPoint.position.x - nextPoint.position.x) / 2.5f) * (1 / movementSpeed);
+            iTween.MoveTo(gameObject, iTween.Hash("position", nextPoint, "time", moveSpeed, "easetype", "linear"));
+            animation.Play(animationRunName);
+            gameObject.transform.LookAt(new UnityEngine.Vector3(nextPoint.position.x, gameObject.transform.position.y, nextPoint.position.z));
             // The old point is released and the new one claimed before stayPoint changes, so the
             // enemy always holds exactly one point.
             eInit.AddAvaliableList(stayPoint);
@@ -290,7 +275,7 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
             // With no free point the enemy idles in place and tries again from StartAttack.
             if (avaliablePoints.length == 0 && ! onDeath) 
             {
-                ((UnityEngine.Component) this).animation.Play(animationIdleName);
+                animation.Play(animationIdleName);
             }
         }
         StartCoroutine(StartAttack());
@@ -308,17 +293,12 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void  FightTheHuman (UnityEngine.Transform humanObject)
     {
-        onFightObject.Add(((UnityEngine.Transform) humanObject));
-        UnityEngine.Transform humanAction = null;
-        System.Object _onFightObject_0 = onFightObject[0];
-        if (! (_onFightObject_0 is UnityEngine.Transform)) 
-        {
-            _onFightObject_0 = Boo.Lang.Runtime.RuntimeServices.Coerce(_onFightObject_0, typeof(UnityEngine.Transform));
-        }
-        humanAction = ((UnityEngine.Transform) _onFightObject_0);
-        iTween.MoveTo(((UnityEngine.GameObject) ((UnityEngine.Component) this).gameObject), iTween.Hash("position", ((UnityEngine.Component) this).gameObject.transform.position, "time", 0.1f));
-        ((UnityEngine.Component) this).gameObject.transform.LookAt(new UnityEngine.Vector3(humanAction.position.x, ((UnityEngine.Component) this).gameObject.transform.position.y, humanAction.position.z));
-        ((UnityEngine.Component) this).animation.Play(animationIdleName);
+        onFightObject.Add(humanObject);
+        UnityEngine.Transform firstHumanObject = null;
+        firstHumanObject = (UnityEngine.Transform) onFightObject[0];
+        iTween.MoveTo(gameObject, iTween.Hash("position", gameObject.transform.position, "time", 0.1f));
+        gameObject.transform.LookAt(new UnityEngine.Vector3(firstHumanObject.position.x, gameObject.transform.position.y, firstHumanObject.position.z));
+        animation.Play(animationIdleName);
         // Clearing movePoint keeps StartAttack from waiting out a move that has just been
         // cancelled.
         movePoint = false;
