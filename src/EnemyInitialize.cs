@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -26,13 +25,11 @@ public class EnemyInitialize : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		int _ = 0;
-		while (_ < firstPoint.Length)
+		for (int i = 0; i < firstPoint.Length; i++)
 		{
 			// At start every first point is free both as a waypoint and as an entry point.
-			avaliablePoint.Add(firstPoint[_]);
-			avaliableFirstPoint.Add(firstPoint[_]);
-			_ = _ + 1;
+			avaliablePoint.Add(firstPoint[i]);
+			avaliableFirstPoint.Add(firstPoint[i]);
 		}
 	}
 
@@ -59,25 +56,25 @@ public class EnemyInitialize : MonoBehaviour
 				{
 					pawnXML.startTime = UnityBuiltins.parseFloat(xmlNode.InnerText);
 				}
-				foreach (System.Xml.XmlNode xmlNode2 in xmlNodeEvent.SelectNodes("NumberOfPawn"))
+				foreach (System.Xml.XmlNode xmlNode in xmlNodeEvent.SelectNodes("NumberOfPawn"))
 				{
-					pawnXML.numberOfPawn = (int)UnityBuiltins.parseFloat(xmlNode2.InnerText);
+					pawnXML.numberOfPawn = (int)UnityBuiltins.parseFloat(xmlNode.InnerText);
 				}
-				foreach (System.Xml.XmlNode xmlNode3 in xmlNodeEvent.SelectNodes("DelayPawn"))
+				foreach (System.Xml.XmlNode xmlNode in xmlNodeEvent.SelectNodes("DelayPawn"))
 				{
-					pawnXML.delayPawn = UnityBuiltins.parseFloat(xmlNode3.InnerText);
+					pawnXML.delayPawn = UnityBuiltins.parseFloat(xmlNode.InnerText);
 				}
-				foreach (System.Xml.XmlNode xmlNode4 in xmlNodeEvent.SelectNodes("LevelPawn"))
+				foreach (System.Xml.XmlNode xmlNode in xmlNodeEvent.SelectNodes("LevelPawn"))
 				{
-					pawnXML.levelPawn = (int)UnityBuiltins.parseFloat(xmlNode4.InnerText);
+					pawnXML.levelPawn = (int)UnityBuiltins.parseFloat(xmlNode.InnerText);
 				}
-				foreach (System.Xml.XmlNode xmlNode5 in xmlNodeEvent.SelectNodes("PawnTimes"))
+				foreach (System.Xml.XmlNode xmlNode in xmlNodeEvent.SelectNodes("PawnTimes"))
 				{
-					pawnXML.pawnTimes = (int)UnityBuiltins.parseFloat(xmlNode5.InnerText);
+					pawnXML.pawnTimes = (int)UnityBuiltins.parseFloat(xmlNode.InnerText);
 				}
-				foreach (System.Xml.XmlNode xmlNode6 in xmlNodeEvent.SelectNodes("MaxInPlay"))
+				foreach (System.Xml.XmlNode xmlNode in xmlNodeEvent.SelectNodes("MaxInPlay"))
 				{
-					pawnXML.maxInPlay = (int)UnityBuiltins.parseFloat(xmlNode6.InnerText);
+					pawnXML.maxInPlay = (int)UnityBuiltins.parseFloat(xmlNode.InnerText);
 				}
 				pawnScript.Add(pawnXML);
 				// Running total of scripted enemies, which is compared with GlobalStatus.enemy to
@@ -86,21 +83,21 @@ public class EnemyInitialize : MonoBehaviour
 			}
 			foreach (System.Xml.XmlNode xmlFinalWaveEvent in xmlWaveEvent.SelectNodes("FinalWave"))
 			{
-				foreach (System.Xml.XmlNode xmlNode7 in xmlFinalWaveEvent.SelectNodes("PawnAmount"))
+				foreach (System.Xml.XmlNode xmlNode in xmlFinalWaveEvent.SelectNodes("PawnAmount"))
 				{
-					finalWavePawn = UnityBuiltins.parseInt(xmlNode7.InnerText);
+					finalWavePawn = UnityBuiltins.parseInt(xmlNode.InnerText);
 				}
-				foreach (System.Xml.XmlNode xmlNode8 in xmlFinalWaveEvent.SelectNodes("LevelPawn"))
+				foreach (System.Xml.XmlNode xmlNode in xmlFinalWaveEvent.SelectNodes("LevelPawn"))
 				{
-					finalWaveLevelPawn = UnityBuiltins.parseInt(xmlNode8.InnerText);
+					finalWaveLevelPawn = UnityBuiltins.parseInt(xmlNode.InnerText);
 				}
-				foreach (System.Xml.XmlNode xmlNode9 in xmlFinalWaveEvent.SelectNodes("PawnTimes"))
+				foreach (System.Xml.XmlNode xmlNode in xmlFinalWaveEvent.SelectNodes("PawnTimes"))
 				{
-					finalWavePawnTime = UnityBuiltins.parseInt(xmlNode9.InnerText);
+					finalWavePawnTime = UnityBuiltins.parseInt(xmlNode.InnerText);
 				}
-				foreach (System.Xml.XmlNode xmlNode10 in xmlFinalWaveEvent.SelectNodes("MaxInPlay"))
+				foreach (System.Xml.XmlNode xmlNode in xmlFinalWaveEvent.SelectNodes("MaxInPlay"))
 				{
-					finalWaveMaxInPlay = UnityBuiltins.parseInt(xmlNode10.InnerText);
+					finalWaveMaxInPlay = UnityBuiltins.parseInt(xmlNode.InnerText);
 				}
 			}
 		}
@@ -114,47 +111,41 @@ public class EnemyInitialize : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator InitialEnemy(int enemyIndex, int numberOfEnemy, float delayPawn)
 	{
-		float num2 = 0;
+		float travelTime = 0;
 		for (int i = 0; i < numberOfEnemy; i++)
 		{
-			int num = UnityEngine.Random.Range(0, pawnPoint.Length);
+			int pawnIndex = UnityEngine.Random.Range(0, pawnPoint.Length);
 			SlainCount slainCount = (SlainCount)GameObject.Find("Slain Count").GetComponent(typeof(SlainCount));
-			Transform transform = null;
-			Transform transform2 = null;
-			Transform transform3 = null;
+			Transform pawnTransform = null;
+			Transform enemyPawn = null;
+			Transform selectedSource = null;
 			// Spawning needs both a free first waypoint and room under pawnMax, the cap set by the
 			// wave that started most recently.
 			if (avaliableFirstPoint.length > 0 && GlobalStatus.enemyInPlay < pawnMax)
 			{
 				if (playerHealth.GetPlayerHealth() > 0)
 				{
-					int num3 = UnityEngine.Random.Range(0, avaliableFirstPoint.length);
-					transform2 = enemyPrefab[enemyIndex];
-					transform = pawnPoint[num];
-					object obj = avaliableFirstPoint[num3];
-					if (!(obj is Transform))
-					{
-						obj = RuntimeServices.Coerce(obj, typeof(Transform));
-					}
-					transform3 = (Transform)obj;
-					Transform transform4 = (Transform)UnityEngine.Object.Instantiate(transform2, transform.position, pawnPoint[num].rotation);
+					int index = UnityEngine.Random.Range(0, avaliableFirstPoint.length);
+					enemyPawn = enemyPrefab[enemyIndex];
+					pawnTransform = pawnPoint[pawnIndex];
+					selectedSource = (Transform)avaliableFirstPoint[index];
+					Transform parentPawn = (Transform)UnityEngine.Object.Instantiate(enemyPawn, pawnTransform.position, pawnPoint[pawnIndex].rotation);
 					GlobalStatus.enemyInPlay++;
-					transform4.gameObject.name = "Enemy : " + numberTag;
+					parentPawn.gameObject.name = "Enemy : " + numberTag;
 					numberTag++;
-					EnemyAction enemyAction = (EnemyAction)transform4.GetComponent(typeof(EnemyAction));
-					WayPointStatus wayPointStatus = (WayPointStatus)transform3.GetComponent(typeof(WayPointStatus));
-					Transform transform5 = transform3;
+					EnemyAction enemyAction = (EnemyAction)parentPawn.GetComponent(typeof(EnemyAction));
+					WayPointStatus wayPointStatus = (WayPointStatus)selectedSource.GetComponent(typeof(WayPointStatus));
 					// Travel time is the z gap plus the x gap divided by 2.5, over enemySpeed.
 					// With a z gap of 20, an x gap of 5 and speed 10, this gives (20 + 2) / 10 =
 					// 2.2 seconds.
-					num2 = (Mathf.Abs(transform.position.z - transform3.position.z) + Mathf.Abs(transform.position.x - transform3.position.x) / 2.5f) * (1 / enemySpeed);
+					travelTime = (Mathf.Abs(pawnTransform.position.z - selectedSource.position.z) + Mathf.Abs(pawnTransform.position.x - selectedSource.position.x) / 2.5f) * (1 / enemySpeed);
 					// The chosen waypoint moves to the occupied list and leaves both free lists,
 					// so two enemies never head for it at once until it is handed back.
-					unavaliablePoint.Add(transform3);
-					avaliablePoint.Remove(transform3);
-					avaliableFirstPoint.Remove(transform3);
-					iTween.MoveTo(transform4.gameObject, iTween.Hash("position", transform5, "time", num2, "easetype", "linear"));
-					enemyAction.FirstAttackAndSet(transform5, num2);
+					unavaliablePoint.Add(selectedSource);
+					avaliablePoint.Remove(selectedSource);
+					avaliableFirstPoint.Remove(selectedSource);
+					iTween.MoveTo(parentPawn.gameObject, iTween.Hash("position", selectedSource, "time", travelTime, "easetype", "linear"));
+					enemyAction.FirstAttackAndSet(selectedSource, travelTime);
 					// No wait follows the last enemy of the stream.
 					if (i < numberOfEnemy - 1)
 					{
@@ -172,7 +163,7 @@ public class EnemyInitialize : MonoBehaviour
 					ResetFirstPoint();
 					// Waits roughly one travel time minus the delay before retrying, so freshly
 					// refilled points are not reused straight away.
-					yield return new WaitForSeconds(Mathf.Abs(num2 - delayPawn));
+					yield return new WaitForSeconds(Mathf.Abs(travelTime - delayPawn));
 					i--;
 					continue;
 				}
@@ -190,9 +181,9 @@ public class EnemyInitialize : MonoBehaviour
 	/// </summary>
 	public virtual void ResetFirstPoint()
 	{
-		for (int _ = 0; _ < firstPoint.Length; _++)
+		for (int i = 0; i < firstPoint.Length; i++)
 		{
-			avaliableFirstPoint.Add(firstPoint[_]);
+			avaliableFirstPoint.Add(firstPoint[i]);
 		}
 	}
 
@@ -206,28 +197,16 @@ public class EnemyInitialize : MonoBehaviour
 			// window stays at the head of the list and blocks the later ones.
 			if (pawnScript.length > 1)
 			{
-				object obj = pawnScript[0];
-				if (!(obj is PawnXML))
-				{
-					obj = RuntimeServices.Coerce(obj, typeof(PawnXML));
-				}
-				pawnXML = (PawnXML)obj;
-				object obj2 = pawnScript[1];
-				if (!(obj2 is PawnXML))
-				{
-					obj2 = RuntimeServices.Coerce(obj2, typeof(PawnXML));
-				}
-				PawnXML pawnXML2 = (PawnXML)obj2;
+				pawnXML = (PawnXML)pawnScript[0];
+				PawnXML pawnXML2 = (PawnXML)pawnScript[1];
 				if (!(levelTime < pawnXML.startTime) && !(levelTime >= pawnXML2.startTime))
 				{
 					// Starts numberOfPawn parallel streams of pawnTimes enemies each, which
 					// matches the numberOfPawn * pawnTimes total counted while loading.
-					int num = 0;
-					while (num < pawnXML.numberOfPawn)
+					for (int i = 0; i < pawnXML.numberOfPawn; i++)
 					{
 						pawnMax = pawnXML.maxInPlay;
-						StartCoroutine_Auto(InitialEnemy(pawnXML.levelPawn - 1, pawnXML.pawnTimes, pawnXML.delayPawn));
-						num++;
+						StartCoroutine(InitialEnemy(pawnXML.levelPawn - 1, pawnXML.pawnTimes, pawnXML.delayPawn));
 					}
 					// Removal means each wave fires only once.
 					pawnScript.Remove(pawnXML);
@@ -235,20 +214,13 @@ public class EnemyInitialize : MonoBehaviour
 			}
 			else if (pawnScript.length == 1)
 			{
-				object obj3 = pawnScript[0];
-				if (!(obj3 is PawnXML))
-				{
-					obj3 = RuntimeServices.Coerce(obj3, typeof(PawnXML));
-				}
-				pawnXML = (PawnXML)obj3;
+				pawnXML = (PawnXML)pawnScript[0];
 				if (!(levelTime < pawnXML.startTime))
 				{
-					int num2 = 0;
-					while (num2 < pawnXML.numberOfPawn)
+					for (int i = 0; i < pawnXML.numberOfPawn; i++)
 					{
 						pawnMax = pawnXML.maxInPlay;
-						StartCoroutine_Auto(InitialEnemy(pawnXML.levelPawn - 1, pawnXML.pawnTimes, pawnXML.delayPawn));
-						num2++;
+						StartCoroutine(InitialEnemy(pawnXML.levelPawn - 1, pawnXML.pawnTimes, pawnXML.delayPawn));
 					}
 					pawnScript.Remove(pawnXML);
 				}
@@ -260,7 +232,7 @@ public class EnemyInitialize : MonoBehaviour
 		if (GlobalStatus.enemy == numberOfEnemy && !checkComplete.GetEnemyComplete())
 		{
 			checkComplete.EnemyComplete();
-			StartCoroutine_Auto(ActiveFinalWave());
+			StartCoroutine(ActiveFinalWave());
 		}
 		// Level end comes when the count reaches the scripted enemies plus finalWavePawn *
 		// finalWavePawnTime.
@@ -289,7 +261,7 @@ public class EnemyInitialize : MonoBehaviour
 		{
 			pawnMax = finalWaveMaxInPlay;
 			// Final-wave streams use a fixed 3 second delay between enemies.
-			StartCoroutine_Auto(InitialEnemy(finalWaveLevelPawn - 1, finalWavePawnTime, 3));
+			StartCoroutine(InitialEnemy(finalWaveLevelPawn - 1, finalWavePawnTime, 3));
 		}
 	}
 

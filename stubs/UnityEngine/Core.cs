@@ -95,7 +95,6 @@ namespace UnityEngine
 	{
 		internal bool started;
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 	}
 
 	public sealed class Coroutine
