@@ -32,7 +32,7 @@ public class HumanInitialize : MonoBehaviour {
 	}
 	public virtual void Awake() {
 		// Every first point starts both free as a waypoint and free as a spawn target.
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length((Array)firstPoint); i = checked(i+1)) {
+		for (int i = 0; i < firstPoint.Length; i++) {
 			avaliablePoint.Add(firstPoint[i]);
 			avaliableFirstPoint.Add(firstPoint[i]);
 		}
@@ -75,7 +75,7 @@ public class HumanInitialize : MonoBehaviour {
 				humanScript.Add(p);
 				// Level total is groups times pawns per group: NumberOfPawn 3 and PawnTimes 4 adds
 				// 12.
-				numberOfHuman = checked(numberOfHuman + p.numberOfPawn * p.pawnTimes);
+				numberOfHuman = numberOfHuman + p.numberOfPawn * p.pawnTimes;
 			}
 		}
 		startInitial = true;
@@ -85,9 +85,9 @@ public class HumanInitialize : MonoBehaviour {
 	/// shadows the level total field.
 	/// </summary>
 	public virtual IEnumerator InitialHuman(int humanIndex, int numberOfHuman, float delayPawn, int pawnMax) {
-		float humanX = 0f;
-		for (int i = 0; i < numberOfHuman; i = checked(i+1)) {
-			int num = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((Array)pawnPoint));
+		float travelTime = 0f;
+		for (int i = 0; i < numberOfHuman; i++) {
+			int pawnIndex = UnityEngine.Random.Range(0, pawnPoint.Length);
 			Transform pawnTransform = null;
 			Transform humanPawn = null;
 			Transform selectedSource = null;
@@ -98,28 +98,26 @@ public class HumanInitialize : MonoBehaviour {
 				if (playerHealth.GetPlayerHealth() > 0) {
 					int index = UnityEngine.Random.Range(0, avaliableFirstPoint.length);
 					humanPawn = humanPrefab[humanIndex];
-					pawnTransform = pawnPoint[num];
+					pawnTransform = pawnPoint[pawnIndex];
 					selectedSource = (Transform)avaliableFirstPoint[index];
-					Transform parentPawn = (Transform)UnityEngine.Object.Instantiate(humanPawn, pawnTransform.position, pawnPoint[num].rotation);
-					GlobalStatus.humanInPlay = checked(GlobalStatus.humanInPlay+1);
+					Transform parentPawn = (Transform)UnityEngine.Object.Instantiate(humanPawn, pawnTransform.position, pawnPoint[pawnIndex].rotation);
+					GlobalStatus.humanInPlay++;
 					parentPawn.gameObject.name = "Human : " + numberTag;
-					numberTag = checked(numberTag+1);
+					numberTag++;
 					HumanAction setAction = (HumanAction)parentPawn.GetComponent(typeof(HumanAction));
 					WayPointStatus wayPointStatus = (WayPointStatus)selectedSource.GetComponent(typeof(WayPointStatus));
-					Transform firstPoint = selectedSource;
-					// Travel time is depth distance plus a fifth... rather, depth distance plus
-					// lateral distance divided by 2.5, over speed: dz 20, dx 5, speed 10 gives (20
-					// + 2) / 10 = 2.2 seconds.
-					humanX = (Mathf.Abs(pawnTransform.position.z - selectedSource.position.z) + Mathf.Abs(pawnTransform.position.x - selectedSource.position.x) / 2.5f) * (1 / humanSpeed);
+					// Travel time is depth distance plus lateral distance divided by 2.5, over
+					// speed: dz 20, dx 5, speed 10 gives (20 + 2) / 10 = 2.2 seconds.
+					travelTime = (Mathf.Abs(pawnTransform.position.z - selectedSource.position.z) + Mathf.Abs(pawnTransform.position.x - selectedSource.position.x) / 2.5f) * (1 / humanSpeed);
 					// The taken point leaves both free lists so no two pawns target it until
 					// AddAvaliableList returns it.
 					unavaliablePoint.Add(selectedSource);
 					avaliablePoint.Remove(selectedSource);
 					avaliableFirstPoint.Remove(selectedSource);
-					iTween.MoveTo(parentPawn.gameObject, iTween.Hash("position", firstPoint, "time", humanX, "easetype", "linear"));
-					setAction.StartMove(firstPoint, humanX);
+					iTween.MoveTo(parentPawn.gameObject, iTween.Hash("position", selectedSource, "time", travelTime, "easetype", "linear"));
+					setAction.StartMove(selectedSource, travelTime);
 					// No delay after the group's last pawn.
-					if (i < checked(numberOfHuman-1)) {
+					if (i < numberOfHuman-1) {
 						yield return new WaitForSeconds(delayPawn);
 					}
 				}
@@ -130,21 +128,21 @@ public class HumanInitialize : MonoBehaviour {
 			if (avaliableFirstPoint.length > 0 && GlobalStatus.humanInPlay >= pawnMax) {
 				yield return new WaitForSeconds(0.5f);
 				// Undoing the increment retries the same pawn after the half-second wait.
-				checked {--i;}
+				i--;
 				continue;
 			}
 			if (avaliableFirstPoint.length <= 0) {
 				ResetFirstPoint();
 				// Waits the last pawn's travel time less the delay already waited, so the refilled
 				// points are not reused straight away.
-				yield return new WaitForSeconds((float)Mathf.Abs(humanX - delayPawn));
-				checked {--i;}
+				yield return new WaitForSeconds(Mathf.Abs(travelTime - delayPawn));
+				i--;
 				continue;
 			}
 		}
 	}
 	public virtual void ResetFirstPoint() {
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length((Array)firstPoint); i = checked(i+1)) {
+		for (int i = 0; i < firstPoint.Length; i++) {
 			avaliableFirstPoint.Add(firstPoint[i]);
 		}
 	}
@@ -155,28 +153,22 @@ public class HumanInitialize : MonoBehaviour {
 			// before the next wave's start, so an overtaken wave is never removed and blocks all
 			// later ones.
 			if (humanScript.length > 1) {
-				object obj = humanScript[0];
-				if (!(obj is HumanXML)) obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(HumanXML));
-				next = (HumanXML)obj;
-				object obj2 = humanScript[1];
-				if (!(obj2 is HumanXML)) obj2 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj2, typeof(HumanXML));
-				HumanXML after = (HumanXML)obj2;
+				next = (HumanXML)humanScript[0];
+				HumanXML after = (HumanXML)humanScript[1];
 				if (levelTime >= next.startTime && levelTime < after.startTime) {
-					for (int i = 0; i < next.numberOfPawn; i = checked(i+1)) {
+					for (int i = 0; i < next.numberOfPawn; i++) {
 						// Launches NumberOfPawn parallel groups, each spawning PawnTimes pawns;
 						// LevelPawn is 1-based into humanPrefab.
-						StartCoroutine(InitialHuman(checked(next.levelPawn-1), next.pawnTimes, next.delayPawn, next.maxInPlay));
+						StartCoroutine(InitialHuman(next.levelPawn-1, next.pawnTimes, next.delayPawn, next.maxInPlay));
 					}
 					humanScript.Remove(next);
 				}
 			}
 			else if (humanScript.length == 1) {
-				object obj3 = humanScript[0];
-				if (!(obj3 is HumanXML)) obj3 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj3, typeof(HumanXML));
-				next = (HumanXML)obj3;
+				next = (HumanXML)humanScript[0];
 				if (levelTime >= next.startTime) {
-					for (int i = 0; i < next.numberOfPawn; i = checked(i+1)) {
-						StartCoroutine(InitialHuman(checked(next.levelPawn-1), next.pawnTimes, next.delayPawn, next.maxInPlay));
+					for (int i = 0; i < next.numberOfPawn; i++) {
+						StartCoroutine(InitialHuman(next.levelPawn-1, next.pawnTimes, next.delayPawn, next.maxInPlay));
 					}
 					humanScript.Remove(next);
 				}
