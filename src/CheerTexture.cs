@@ -1,5 +1,4 @@
 using System;
-using UnityScript.Lang;
 /// <summary>
 /// Cycles a material through cheerTexture, starting at a random frame.
 /// </summary>

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityScript/Boo script runtime (UnityScript.Lang and Boo.Lang.Runtime),
+// Stand-in for Unity's UnityScript runtime (UnityScript.Lang),
 // which no package registry serves: only the members the scripts call.
 using System;
 using System.Globalization;
@@ -15,21 +15,5 @@ namespace UnityScript.Lang
 		public static float parseFloat(string value) { return float.Parse(value.Trim(), CultureInfo.InvariantCulture); }
 		public static int parseInt(string value) { return int.Parse(value.Trim(), CultureInfo.InvariantCulture); }
 		public static int parseInt(int value) { return value; }
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array array) { return array.Length; }
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static object Coerce(object value, Type toType)
-		{
-			return value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType, CultureInfo.InvariantCulture);
-		}
 	}
 }
