@@ -36,12 +36,12 @@ public class CheckComplete : UnityEngine.MonoBehaviour
             iTweenEvent.GetEvent(UnityEngine.GameObject.Find("Level Complete"), "FadeIn").Play();
             // Timing splits delayBeforeNextLevel into one half and two quarters; with the default
             // of 1 that is 0.5, 0.25 and 0.25 seconds.
-            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(delayBeforeNextLevel / 2);
+            yield return new UnityEngine.WaitForSeconds(delayBeforeNextLevel / 2);
             iTweenEvent.GetEvent(UnityEngine.GameObject.Find("Level Complete"), "FadeOut").Play();
-            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(delayBeforeNextLevel / 2 / 2);
+            yield return new UnityEngine.WaitForSeconds(delayBeforeNextLevel / 2 / 2);
             FadeTexture fadeTexture = ((FadeTexture) (UnityEngine.GameObject.Find("FadeOut").GetComponent(typeof(FadeTexture))));
             fadeTexture.OnFade("Out");
-            yield return (UnityEngine.WaitForSeconds) new UnityEngine.WaitForSeconds(delayBeforeNextLevel / 2 / 2);
+            yield return new UnityEngine.WaitForSeconds(delayBeforeNextLevel / 2 / 2);
             // Per-level counters are reset before loading so the next scene starts from zero.
             GlobalStatus.enemy = 0;
             GlobalStatus.human = 0;

@@ -29,7 +29,7 @@ public class CheerTexture : UnityEngine.MonoBehaviour
             {
                 index = 0;
             }
-            renderer.material.mainTexture = ((UnityEngine.Texture) (UnityEngine.Texture2D) cheerTexture[index]);
+            renderer.material.mainTexture = cheerTexture[index];
             timer = 0;
         }
         timer = timer + UnityEngine.Time.deltaTime;

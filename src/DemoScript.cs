@@ -30,15 +30,15 @@ public class DemoScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void  Start ()
     {
-        CurrentCharacter = ((UnityEngine.GameObject) (UnityEngine.Object) UnityEngine.Object.Instantiate((UnityEngine.Object) Character1));
+        CurrentCharacter = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(Character1));
     }
     public virtual void  OnGUI ()
     {
-        UnityEngine.GUI.Label(new UnityEngine.Rect((float) 200, (float) 420, (float) 500, (float) 25), "Move with arrows and hold down space bar for action.");
+        UnityEngine.GUI.Label(new UnityEngine.Rect(200, 420, 500, 25), "Move with arrows and hold down space bar for action.");
         // Each press destroys the current instance before spawning the next, so only one character
         // exists at a time; after 6 it wraps back to 1. Any CharacterNum outside 1 to 6 makes the
         // button do nothing.
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float) 10, (float) 420, (float) 150, (float) 25), "Next Character")) 
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(10, 420, 150, 25), "Next Character")) 
         {
             if (CharacterNum == 1) 
             {
@@ -46,9 +46,9 @@ public class DemoScript : UnityEngine.MonoBehaviour
                 // called while the reference is still live.
                 if (! (CurrentCharacter == null)) 
                 {
-                    UnityEngine.Object.Destroy((UnityEngine.Object) CurrentCharacter);
+                    UnityEngine.Object.Destroy(CurrentCharacter);
                 }
-                CurrentCharacter = ((UnityEngine.GameObject) (UnityEngine.Object) UnityEngine.Object.Instantiate((UnityEngine.Object) Character2));
+                CurrentCharacter = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(Character2));
                 CharacterNum = 2;
             }
             else
@@ -57,9 +57,9 @@ public class DemoScript : UnityEngine.MonoBehaviour
                 {
                     if (! (CurrentCharacter == null)) 
                     {
-                        UnityEngine.Object.Destroy((UnityEngine.Object) CurrentCharacter);
+                        UnityEngine.Object.Destroy(CurrentCharacter);
                     }
-                    CurrentCharacter = ((UnityEngine.GameObject) (UnityEngine.Object) UnityEngine.Object.Instantiate((UnityEngine.Object) Character3));
+                    CurrentCharacter = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(Character3));
                     CharacterNum = 3;
                 }
                 else
@@ -68,9 +68,9 @@ public class DemoScript : UnityEngine.MonoBehaviour
                     {
                         if (! (CurrentCharacter == null)) 
                         {
-                            UnityEngine.Object.Destroy((UnityEngine.Object) CurrentCharacter);
+                            UnityEngine.Object.Destroy(CurrentCharacter);
                         }
-                        CurrentCharacter = ((UnityEngine.GameObject) (UnityEngine.Object) UnityEngine.Object.Instantiate((UnityEngine.Object) Character4));
+                        CurrentCharacter = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(Character4));
                         CharacterNum = 4;
                     }
                     else
@@ -79,9 +79,9 @@ public class DemoScript : UnityEngine.MonoBehaviour
                         {
                             if (! (CurrentCharacter == null)) 
                             {
-                                UnityEngine.Object.Destroy((UnityEngine.Object) CurrentCharacter);
+                                UnityEngine.Object.Destroy(CurrentCharacter);
                             }
-                            CurrentCharacter = ((UnityEngine.GameObject) (UnityEngine.Object) UnityEngine.Object.Instantiate((UnityEngine.Object) Character5));
+                            CurrentCharacter = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(Character5));
                             CharacterNum = 5;
                         }
                         else
@@ -90,9 +90,9 @@ public class DemoScript : UnityEngine.MonoBehaviour
                             {
                                 if (! (CurrentCharacter == null)) 
                                 {
-                                    UnityEngine.Object.Destroy((UnityEngine.Object) CurrentCharacter);
+                                    UnityEngine.Object.Destroy(CurrentCharacter);
                                 }
-                                CurrentCharacter = ((UnityEngine.GameObject) (UnityEngine.Object) UnityEngine.Object.Instantiate((UnityEngine.Object) Character6));
+                                CurrentCharacter = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(Character6));
                                 CharacterNum = 6;
                             }
                             else
@@ -101,9 +101,9 @@ public class DemoScript : UnityEngine.MonoBehaviour
                                 {
                                     if (! (CurrentCharacter == null)) 
                                     {
-                                        UnityEngine.Object.Destroy((UnityEngine.Object) CurrentCharacter);
+                                        UnityEngine.Object.Destroy(CurrentCharacter);
                                     }
-                                    CurrentCharacter = ((UnityEngine.GameObject) (UnityEngine.Object) UnityEngine.Object.Instantiate((UnityEngine.Object) Character1));
+                                    CurrentCharacter = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(Character1));
                                     CharacterNum = 1;
                                 }
                             }

@@ -11,10 +11,10 @@ public class EnemyFightCollider : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void  OnTriggerEnter (UnityEngine.Collider info)
     {
-        if (((UnityEngine.GameObject) info.gameObject).tag == "HumanTrigger") 
+        if (info.gameObject.tag == "HumanTrigger") 
         {
-            EnemyAction eAction = ((EnemyAction) (((UnityEngine.Component) this).gameObject.transform.parent.gameObject.GetComponent(typeof(EnemyAction))));
-            eAction.FightTheHuman(((UnityEngine.Transform) info.transform.parent));
+            EnemyAction eAction = ((EnemyAction) (gameObject.transform.parent.gameObject.GetComponent(typeof(EnemyAction))));
+            eAction.FightTheHuman(info.transform.parent);
         }
     }
 }

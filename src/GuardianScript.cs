@@ -22,7 +22,7 @@ public class GuardianScript : UnityEngine.MonoBehaviour
     }
     public virtual void  Start ()
     {
-        charController = ((UnityEngine.CharacterController) (UnityEngine.Object) GetComponent(typeof(UnityEngine.CharacterController)));
+        charController = ((UnityEngine.CharacterController) GetComponent(typeof(UnityEngine.CharacterController)));
     }
     public virtual void  Update ()
     {
@@ -59,13 +59,10 @@ public class GuardianScript : UnityEngine.MonoBehaviour
                 }
             }
             // Turning rate is 2 degrees per frame at full axis, so it depends on frame rate.
-            float _eulerAngles_y_1 = transform.eulerAngles.y + 2 * UnityEngine.Input.GetAxis("Horizontal");
-            UnityEngine.Vector3 _eulerAngles_2;
-            _eulerAngles_2 = transform.eulerAngles;
-            _eulerAngles_2.y = _eulerAngles_y_1;
-            UnityEngine.Vector3 _eulerAngles_1;
-            transform.eulerAngles = _eulerAngles_1 = _eulerAngles_2;
-            ForwardDirection = new UnityEngine.Vector3((float) 0, (float) 0, UnityEngine.Input.GetAxis("Vertical"));
+            UnityEngine.Vector3 eulerAngles = transform.eulerAngles;
+            eulerAngles.y = eulerAngles.y + 2 * UnityEngine.Input.GetAxis("Horizontal");
+            transform.eulerAngles = eulerAngles;
+            ForwardDirection = new UnityEngine.Vector3(0, 0, UnityEngine.Input.GetAxis("Vertical"));
             ForwardDirection = transform.TransformDirection(ForwardDirection);
             if (UnityEngine.Input.GetButton("Jump")) 
             {
