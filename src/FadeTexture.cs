@@ -13,14 +13,8 @@ public class FadeTexture : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GUITexture guiTexture = this.guiTexture;
-		Rect rect = new Rect();
-		rect.x = 0;
-		rect.y = 0;
 		// Stretches the texture to cover the full screen size as it is at start.
-		rect.width = Screen.width;
-		rect.height = Screen.height;
-		guiTexture.pixelInset = rect;
+		guiTexture.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
 		if (startOnAwake)
 		{
 			OnFade("In");
@@ -48,18 +42,16 @@ public class FadeTexture : MonoBehaviour
 				{
 					// Fade in: alpha drops linearly from fadeFrom toward 0, then snaps to fadeTo
 					// when the time runs out.
-					float num = Mathf.Abs(fadeFrom - fadeFrom * (onDamageTime / fadeTime));
 					Color color = guiTexture.color;
-					color.a = num;
+					color.a = Mathf.Abs(fadeFrom - fadeFrom * (onDamageTime / fadeTime));
 					guiTexture.color = color;
 					onDamageTime = onDamageTime + Time.deltaTime;
 				}
 				else
 				{
-					float num2 = fadeTo;
-					Color color2 = guiTexture.color;
-					color2.a = num2;
-					guiTexture.color = color2;
+					Color color = guiTexture.color;
+					color.a = fadeTo;
+					guiTexture.color = color;
 					onDamageTime = 0;
 					onDamageAnimation = false;
 				}
@@ -68,18 +60,16 @@ public class FadeTexture : MonoBehaviour
 			{
 				// For any other type, alpha starts at fadeFrom and adds fadeTo scaled by progress.
 				// It only ends exactly at fadeTo when fadeFrom is 0.
-				float num3 = Mathf.Abs(fadeFrom + fadeTo * (onDamageTime / fadeTime));
-				Color color3 = guiTexture.color;
-				color3.a = num3;
-				guiTexture.color = color3;
+				Color color = guiTexture.color;
+				color.a = Mathf.Abs(fadeFrom + fadeTo * (onDamageTime / fadeTime));
+				guiTexture.color = color;
 				onDamageTime = onDamageTime + Time.deltaTime;
 			}
 			else
 			{
-				float num4 = fadeTo;
-				Color color4 = guiTexture.color;
-				color4.a = num4;
-				guiTexture.color = color4;
+				Color color = guiTexture.color;
+				color.a = fadeTo;
+				guiTexture.color = color;
 				onDamageTime = 0;
 				onDamageAnimation = false;
 			}

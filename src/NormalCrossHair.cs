@@ -11,16 +11,14 @@ public class NormalCrossHair : MonoBehaviour {
 	/// </summary>
 	public virtual void OnZoom(bool isZoom) {
 		if (isZoom) {
-			int num = 0;
 			Color color = GetComponent<GUITexture>().color;
-			color.a = num;
+			color.a = 0;
 			GetComponent<GUITexture>().color = color;
 		}
 		else {
-			float num3 = 0.3f;
-			Color color4 = GetComponent<GUITexture>().color;
-			color4.a = num3;
-			GetComponent<GUITexture>().color = color4;
+			Color color = GetComponent<GUITexture>().color;
+			color.a = 0.3f;
+			GetComponent<GUITexture>().color = color;
 		}
 	}
 }

@@ -25,9 +25,8 @@ public class PauseGame : MonoBehaviour {
 			resumeMenu.Show();
 			isFadingIn = false;
 			isFadingOut = true;
-			float num = 0.9f;
 			Color color = GUI.color;
-			color.a = num;
+			color.a = 0.9f;
 			// This GUI.color change lasts only into the current GUI pass.
 			GUI.color = color;
 		}
@@ -38,10 +37,9 @@ public class PauseGame : MonoBehaviour {
 			startFadeTime = Time.time;
 			isFadingIn = true;
 			isFadingOut = false;
-			int num3 = 0;
-			Color color4 = GetComponent<GUITexture>().color;
-			color4.a = num3;
-			GetComponent<GUITexture>().color = color4;
+			Color color = GetComponent<GUITexture>().color;
+			color.a = 0;
+			GetComponent<GUITexture>().color = color;
 		}
 	}
 	public virtual void OnGUI() {
@@ -49,9 +47,8 @@ public class PauseGame : MonoBehaviour {
 			GUI.color = Color.white;
 			// Alpha runs from 0.9 to 0 over fadeTime and clamps at 0, so the texture keeps drawing
 			// invisibly afterward.
-			float num = Mathf.Lerp(0.9f, 0, (Time.time - startFadeTime) / fadeTime);
 			Color color = GUI.color;
-			color.a = num;
+			color.a = Mathf.Lerp(0.9f, 0, (Time.time - startFadeTime) / fadeTime);
 			GUI.color = color;
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fadeTexture);
 		}

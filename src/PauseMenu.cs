@@ -20,7 +20,7 @@ public class PauseMenu : MonoBehaviour {
 	/// </summary>
 	public virtual void Awake() {
 		Rect pixelInset = GetComponent<GUITexture>().pixelInset;
-		GetComponent<GUITexture>().pixelInset = new Rect((float)(positionX-2) * Screen.width, positionY * Screen.height - pixelInset.height, pixelInset.width, pixelInset.height);
+		GetComponent<GUITexture>().pixelInset = new Rect((positionX-2) * Screen.width, positionY * Screen.height - pixelInset.height, pixelInset.width, pixelInset.height);
 	}
 	public virtual void FadeIn() {
 		startFadeTime = Time.time;
@@ -42,14 +42,13 @@ public class PauseMenu : MonoBehaviour {
 			GUI.color = Color.white;
 			// Lerp clamps its factor, so after fadeTime the button is drawn fully transparent each
 			// frame until shown again.
-			float num = Mathf.Lerp(0.9f, 0,(Time.time - startFadeTime) / fadeTime);
 			Color color = GUI.color;
-			color.a = num;
+			color.a = Mathf.Lerp(0.9f, 0,(Time.time - startFadeTime) / fadeTime);
 			GUI.color = color;
-			GUI.DrawTexture(new Rect(positionX * Screen.width, (float)(1 - positionY) * Screen.height, GetComponent<GUITexture>().pixelInset.width, GetComponent<GUITexture>().pixelInset.height), GetComponent<GUITexture>().texture);
+			GUI.DrawTexture(new Rect(positionX * Screen.width, (1 - positionY) * Screen.height, GetComponent<GUITexture>().pixelInset.width, GetComponent<GUITexture>().pixelInset.height), GetComponent<GUITexture>().texture);
 		}
 		if (isFadingOut) {
-			GUI.DrawTexture(new Rect(positionX * Screen.width, (float)(1 - positionY) * Screen.height, GetComponent<GUITexture>().pixelInset.width, GetComponent<GUITexture>().pixelInset.height), GetComponent<GUITexture>().texture);
+			GUI.DrawTexture(new Rect(positionX * Screen.width, (1 - positionY) * Screen.height, GetComponent<GUITexture>().pixelInset.width, GetComponent<GUITexture>().pixelInset.height), GetComponent<GUITexture>().texture);
 		}
 	}
 }

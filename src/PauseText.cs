@@ -28,9 +28,8 @@ public class PauseText : MonoBehaviour {
 			// Resetting to white first keeps a tint set by another script from carrying into this
 			// draw.
 			GUI.color = Color.white;
-			float num = Mathf.Lerp(0.9f, 0, (Time.time - startFadeTime) / fadeTime);
 			Color color = GUI.color;
-			color.a = num;
+			color.a = Mathf.Lerp(0.9f, 0, (Time.time - startFadeTime) / fadeTime);
 			GUI.color = color;
 			GUI.DrawTexture(new Rect(Screen.width / 2 - GetComponent<GUITexture>().pixelInset.width / 2, Screen.height / 2 - GetComponent<GUITexture>().pixelInset.height / 2, GetComponent<GUITexture>().pixelInset.width, GetComponent<GUITexture>().pixelInset.height), GetComponent<GUITexture>().texture);
 		}
