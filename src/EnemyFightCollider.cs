@@ -2,9 +2,6 @@ using System;
 [System.Serializable]
 public class EnemyFightCollider : UnityEngine.MonoBehaviour
 {
-    public EnemyFightCollider()
-    {
-    }
     /// <summary>
     /// Only triggers tagged HumanTrigger count; the human is the trigger's parent and the
     /// EnemyAction sits on this object's parent.

@@ -1,11 +1,8 @@
 using System;
 using UnityEngine;
-using Rect = UnityEngine.Rect;
 
 [Serializable]
 public class NormalCrossHair : MonoBehaviour {
-	public NormalCrossHair() {
-	}
 	/// <summary>
 	/// Hidden fully when zoomed, otherwise shown at 0.3 alpha.
 	/// </summary>

@@ -11,7 +11,4 @@ public class PawnXML
     public int levelPawn;
     public int pawnTimes;
     public int maxInPlay;
-    public PawnXML()
-    {
-    }
 }

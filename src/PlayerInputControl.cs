@@ -62,8 +62,8 @@ public class PlayerInputControl : MonoBehaviour
 		{
 			// Clamps delta so the crosshair rect stays fully on screen; the same rule applies
 			// vertically on the next line.
-			if (!(crossHairPixelInset.xMin + delta.x >= 0)) delta.x = 0 - crossHairPixelInset.xMin; else if (!(crossHairPixelInset.xMin + delta.x <= Screen.width - crossHairPixelInset.width)) delta.x = Screen.width - crossHairPixelInset.width - crossHairPixelInset.xMin;
-			if (!(crossHairPixelInset.yMin + delta.y >= 0)) delta.y = 0 - crossHairPixelInset.yMin; else if (!(crossHairPixelInset.yMin + delta.y <= Screen.height - crossHairPixelInset.height)) delta.y = Screen.height - crossHairPixelInset.height - crossHairPixelInset.yMin;
+			if (!(crossHairPixelInset.xMin + delta.x >= 0)) delta.x = -crossHairPixelInset.xMin; else if (!(crossHairPixelInset.xMin + delta.x <= Screen.width - crossHairPixelInset.width)) delta.x = Screen.width - crossHairPixelInset.width - crossHairPixelInset.xMin;
+			if (!(crossHairPixelInset.yMin + delta.y >= 0)) delta.y = -crossHairPixelInset.yMin; else if (!(crossHairPixelInset.yMin + delta.y <= Screen.height - crossHairPixelInset.height)) delta.y = Screen.height - crossHairPixelInset.height - crossHairPixelInset.yMin;
 			GameObject.Find("Normal Cross Hair").guiTexture.pixelInset = new Rect(crossHairPixelInset.xMin + delta.x, crossHairPixelInset.yMin + delta.y, crossHairPixelInset.width, crossHairPixelInset.height);
 			// Cached inset must follow every write or the next clamp works from a stale rect.
 			crossHairPixelInset = GameObject.Find("Normal Cross Hair").guiTexture.pixelInset;
@@ -82,7 +82,6 @@ public class PlayerInputControl : MonoBehaviour
 		}
 		Ray ray = Camera.main.ScreenPointToRay(new Vector2(crossHairPositionX, crossHairPositionY));
 		RaycastHit hit;
-		hit = default(RaycastHit);
 		// A shot needs a hit within 2500 units, living player, no pause, a tap shorter than 0.2 s,
 		// the post-unpause grace over and no shot or zoom cooldown running.
 		if (Physics.Raycast(ray, out hit, 2500) && !(playerHealth.GetPlayerHealth() <= 0) && !onPause && !(timeHeldDown >= 0.2f) && !delayAfterUnPause && canFire)
@@ -189,8 +188,8 @@ public class PlayerInputControl : MonoBehaviour
 					screenPosition = cameraObject.WorldToScreenPoint(worldPosition);
 					// Keeps the restored crosshair on screen; the y axis follows the same rule on
 					// the next line.
-					if (!(screenPosition.x >= crossHairPixelInset.width / 2)) screenPosition.x = 0 + crossHairPixelInset.width / 2; else if (!(screenPosition.x <= Screen.width - crossHairPixelInset.width)) screenPosition.x = Screen.width - crossHairPixelInset.width / 2;
-					if (!(screenPosition.y >= crossHairPixelInset.height / 2)) screenPosition.y = 0 + crossHairPixelInset.height / 2; else if (!(screenPosition.y <= Screen.height - crossHairPixelInset.height)) screenPosition.y = Screen.height - crossHairPixelInset.height / 2;
+					if (!(screenPosition.x >= crossHairPixelInset.width / 2)) screenPosition.x = crossHairPixelInset.width / 2; else if (!(screenPosition.x <= Screen.width - crossHairPixelInset.width)) screenPosition.x = Screen.width - crossHairPixelInset.width / 2;
+					if (!(screenPosition.y >= crossHairPixelInset.height / 2)) screenPosition.y = crossHairPixelInset.height / 2; else if (!(screenPosition.y <= Screen.height - crossHairPixelInset.height)) screenPosition.y = Screen.height - crossHairPixelInset.height / 2;
 					GameObject.Find("Normal Cross Hair").guiTexture.pixelInset = new Rect(screenPosition.x - crossHairPixelInset.width / 2, screenPosition.y - crossHairPixelInset.height / 2, crossHairPixelInset.width, crossHairPixelInset.height);
 					crossHairPixelInset = GameObject.Find("Normal Cross Hair").guiTexture.pixelInset;
 				}
@@ -243,7 +242,6 @@ public class PlayerInputControl : MonoBehaviour
 			}
 		// Forces timeScale every frame from onPause, so a pause set by OnPause also stops time.
 		if (!onPause) Time.timeScale = 1f; else Time.timeScale = 0;
-		return;
 	}
 
 	public void OnEnable()

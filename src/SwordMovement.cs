@@ -14,9 +14,6 @@ public class SwordMovement : MonoBehaviour
     public float textureHeight;
     public float moveTime = 1;
 
-    public SwordMovement() {
-    }
-
     public void Start()
     {
         gameObject.transform.position = new Vector3(startPositionX, startPositionY, 0);
@@ -28,11 +25,6 @@ public class SwordMovement : MonoBehaviour
             new Vector3((Screen.width/2f+endPointFromMiddle)/Screen.width, 80f/Screen.height,1),
 			"time", moveTime,
 			"easetype", "easeOutQuad"}));
-
-    }
-
-    public void Main()
-    {
 
     }
 }
