@@ -129,7 +129,6 @@ public partial class EnemyAction : UnityEngine.MonoBehaviour
                     }
                     if (humanFound) 
                     {
-                        humanObject = (UnityEngine.Transform) onFightObject[0];
                         gameObject.transform.LookAt(new UnityEngine.Vector3(humanObject.position.x, gameObject.transform.position.y, humanObject.position.z));
                         if (! humanAction.GetOnDeath()) 
                         {
